@@ -152,6 +152,7 @@ namespace Syvetix.CheapVista
 		void MapParent()
 		{
 			mappedParent = true;
+			MapParentStuff(this.FindForm());
 		}
 		void MapParentStuff(Control c)
 		{
