@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Syvetix.CheapVista;
 using Xunit;
 
 namespace Syvetix.CheapVista.Tests
@@ -110,7 +109,7 @@ namespace Syvetix.CheapVista.Tests
 			Form f = NewForm(b);
 			b.Size = new Size(70, 25);
 
-			SquareButton copy = new SquareButton(b, false);
+			new SquareButton(b, false);
 			Assert.Same(b, f.Controls[0]);
 			Assert.Single(f.Controls);
 
@@ -127,7 +126,7 @@ namespace Syvetix.CheapVista.Tests
 		public void EachStateHasItsLook()
 		{
 			TestButton sb = new TestButton();
-			Form f = NewForm(sb);
+			NewForm(sb);
 			sb.AlwaysTurnedOn = false;
 			AssertLook(sb, Globals.ToolbarTopGray, Globals.ToolbarTopGray);
 
