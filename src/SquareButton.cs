@@ -113,12 +113,12 @@ namespace Syvetix.CheapVista
 		void FireClick(EventArgs ea)
 		{
 			if (Click != null) {
-				this.ACtuallyFireClick(ea);
+				this.ActuallyFireClick(ea);
 			}
 		}
-		void ACtuallyFireClick(object o)
+		void ActuallyFireClick(EventArgs ea)
 		{
-			Click(this, (EventArgs)o);
+			Click(this, ea);
 		}
 		void AllMouseDown(object sender, MouseEventArgs ea)
 		{
